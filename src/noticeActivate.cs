@@ -90,6 +90,7 @@ public class noticeActivate : MonoBehaviour
 		m_melmefenManager.m_mouseOverObj = true;
 		if (!m_braredorGUI.m_mapRect.Contains (m_melmefenManager.m_mousePos)) {
 			//Show informations of the element
+			m_melmefenManager.assignNoticeData (transform, notice);
 			m_braredorGUI.m_noticeOpen = true;
 			m_braredorGUI.m_currentNotice = notice;
 			// Each new notice opens scrolled to the top.
