@@ -14,7 +14,7 @@ public class BraredorGUI : MonoBehaviour {
 	// Panneau détail
 	private Rect m_noticeRect;
 	private float m_noticeWidth;
-	public float m_noticeWidthMax = 5f;
+	public float m_noticeWidthMax = 500f;
 	private float m_noticeHeight;
 	public float m_iconsWidth = 72;
 	private int m_nbOfIcons;
