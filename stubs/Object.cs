@@ -37,9 +37,12 @@ namespace UnityEngine {
 			if ( component is MonoBehaviour ) {
 				foreach ( FieldInfo field in typeof( T ).GetFields() ) {
 					Type type = field.FieldType;
-					if ( field.GetValue( component ) == null && type.IsArray ) {
+					if ( field.GetValue( component ) != null ) {
+						continue;
+					}
+					if ( type.IsArray ) {
 						field.SetValue( component, Array.CreateInstance( type.GetElementType(), 0 ) );
-					} else if ( field.GetValue( component ) == null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof( List<> ) ) {
+					} else if ( type.IsGenericType && type.GetGenericTypeDefinition() == typeof( List<> ) ) {
 						field.SetValue( component, Activator.CreateInstance( type ) );
 					}
 				}
