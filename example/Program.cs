@@ -170,7 +170,7 @@ public class Visit {
 		}
 		text += "  components " + string.Join( ", ", o.components.Select( c => c.GetType().Name + ( c is Behaviour && !( (Behaviour)c ).enabled ? " (off)" : "" ) ) ) + "\n";
 		Collider collider = o.GetComponent<Collider>();
-		IEnumerable<GameObject> ignored = Engine.objects.Where( other => collider != null && Physics.GetIgnoreCollision( collider, other.GetComponent<Collider>() ) );
+		List<GameObject> ignored = Engine.objects.Where( other => collider != null && Physics.GetIgnoreCollision( collider, other.GetComponent<Collider>() ) ).ToList();
 		return text + ( ignored.Any() ? "  ignores collisions with " + string.Join( ", ", ignored.Select( other => other.name ) ) + "\n" : "" );
 	}
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-	// Côté hôte : la scène chargée, les coroutines en cours, et le début de chaque image.
+	// Côté hôte : la scène chargée et les coroutines en cours.
 	public static class Engine {
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
