@@ -61,7 +61,7 @@ public class Visit {
 	GameObject CameraObject ( string name, bool fog ) {
 		GameObject camera = new GameObject( name );
 		m_cameras.Add( camera.AddComponent<Camera>() );
-		camera.AddComponent<toggleFog>().enabled = fog;
+		camera.AddComponent<toggleFog>().fog = fog;
 		return camera;
 	}
 

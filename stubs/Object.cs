@@ -64,11 +64,12 @@ namespace UnityEngine {
 			return m_components.Find( c => c.GetType().Name == type );
 		}
 
-		// Appelle la méthode de ce nom, même privée, sur chaque script de l'objet.
+		// Appelle la méthode de ce nom, même privée, sur chaque script actif de l'objet : l'hôte s'en sert
+		// pour les messages de chaque image (Update, OnGUI, OnPreRender…), qu'un script désactivé ne reçoit pas.
 		public void SendMessage ( string methodName ) {
 			foreach ( Component component in m_components.ToArray() ) {
 				MethodInfo method = component.GetType().GetMethod( methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null );
-				if ( component is MonoBehaviour && method != null ) {
+				if ( component is MonoBehaviour && ( (MonoBehaviour)component ).enabled && method != null ) {
 					method.Invoke( component, BindingFlags.DoNotWrapExceptions, null, null, null );
 				}
 			}
