@@ -36,10 +36,10 @@ public class MouseLook : MonoBehaviour {
 			// Only the MouseXAndY mode moves anything; the other two axis values do nothing.
 			if ( axes == RotationAxes.MouseXAndY ) {
 
-			// Roll is always reset to 0 and pitch has no limit, so the view can go past straight
-			// up or down.
+			// Roll is always reset to 0, so pitch stops short of straight up or down: past it the
+			// angles read back would hold a half turn of roll and the view would flip.
 			float rotationX = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX;
-			float rotationY = transform.localEulerAngles.x - Input.GetAxis("Mouse Y") * sensitivityY;
+			float rotationY = Mathf.Clamp(Mathf.DeltaAngle(0, transform.localEulerAngles.x) - Input.GetAxis("Mouse Y") * sensitivityY, -89, 89);
 			
 			transform.localEulerAngles = new Vector3(rotationY, rotationX, 0);
 			

@@ -37,11 +37,17 @@ namespace UnityEngine {
 		}
 	}
 
-	// Garde les angles d'Euler dont elle est faite, chacun ramené dans [0, 360).
+	// Garde les angles d'Euler dont elle est faite, chacun ramené dans [0, 360), et comme Unity x entre
+	// -90 et 90 : (x, y, z) et (180 - x, y + 180, z + 180) sont la même rotation.
 	public struct Quaternion {
 		public Vector3 eulerAngles;
 
 		public static Quaternion Euler ( float x, float y, float z ) {
+			if ( Degrees( x + 90 ) > 180 ) {
+				x = 180 - x;
+				y += 180;
+				z += 180;
+			}
 			return new Quaternion { eulerAngles = new Vector3( Degrees( x ), Degrees( y ), Degrees( z ) ) };
 		}
 
@@ -94,6 +100,12 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static float Clamp ( float value, float min, float max ) {
 			return value < min ? min : value > max ? max : value;
+		}
+
+		// L'écart le plus court de current à target, en degrés, dans (-180, 180].
+		public static float DeltaAngle ( float current, float target ) {
+			float delta = ( ( target - current ) % 360 + 360 ) % 360;
+			return delta > 180 ? delta - 360 : delta;
 		}
 
 		public static int FloorToInt ( float f ) {
