@@ -67,18 +67,14 @@ public class noticeActivate : MonoBehaviour
 	//Quand la souris ne survole plus l'element
 	void OnMouseExit ()
 	{
-		// Leaving while over the map keeps the colours as they are; Update has no reset here,
-		// unlike the doors.
-		if(!m_braredorGUI.m_mapRect.Contains (m_melmefenManager.m_mousePos))
+		// Leaving restores the colours, even over the map, as the doors do.
+		for(int i = 0; i < renderer.materials.Length; i++)
 		{
-			for(int i = 0; i < renderer.materials.Length; i++)
-			{
-				float colorR = objectsColors[i].r;
-				float colorG = objectsColors[i].g;
-				float colorB = objectsColors[i].b;
+			float colorR = objectsColors[i].r;
+			float colorG = objectsColors[i].g;
+			float colorB = objectsColors[i].b;
 
-				gameObject.renderer.materials[i].color = new Color (colorR, colorG, colorB);
-			}
+			gameObject.renderer.materials[i].color = new Color (colorR, colorG, colorB);
 		}
 		m_melmefenManager.m_mouseOverObj = false;
 	}
