@@ -378,9 +378,8 @@ public class BraredorGUI : MonoBehaviour {
 			m_currentDepictImg = m_currentNotice.m_depictImg;
 			
 			m_currentImages = m_currentNotice.m_images;
-			// Throws if the current notice has no images array, for example after removeNoticeData
-			// set it to null.
-			int nbOfImages = m_currentImages.Length;
+			// A notice with no images array, for example after removeNoticeData, shows no picture.
+			int nbOfImages = m_currentImages == null ? 0 : m_currentImages.Length;
 			
 			m_currentLieux = m_currentNotice.m_lieu;
 			
@@ -489,10 +488,10 @@ public class BraredorGUI : MonoBehaviour {
 				GUI.BeginGroup( m_imagesRect, string.Empty );
 				
 				
-					// Mouse coordinates are made relative to the picture group by hand, because
-					// group offsets do not apply to Input.mousePosition.
-					float mouseX = Input.mousePosition.x - m_imagesRect.x;
-					float mouseY = Screen.height - Input.mousePosition.y - m_imagesRect.y;
+					// Mouse coordinates are made relative to the picture group, inside the sheet's
+					// group, by hand, because group offsets do not apply to Input.mousePosition.
+					float mouseX = Input.mousePosition.x - m_noticeRect.x - m_imagesRect.x;
+					float mouseY = Screen.height - Input.mousePosition.y - m_noticeRect.y - m_imagesRect.y;
 					Vector2 mouse = new Vector2( mouseX, mouseY );
 					
 					Rect imagesRectFirstLine = new Rect ( 0, 0, 0, 0 );

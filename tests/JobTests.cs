@@ -269,6 +269,8 @@ public class JobTests {
 			notice.m_lieu, notice.m_legende_fr, notice.m_legende_de, notice.m_legende_en }, Assert.Null );
 		Assert.Equal( "Le wagonnet", notice.m_title_fr );
 		Assert.Equal( "wagonnet", notice.m_depictImg.name );
+		visit.Run( "wait 0" );
+		Assert.True( Shown( "7", "Le wagonnet" ) && Shown( "icons" ) );
 	}
 
 }
