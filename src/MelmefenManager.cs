@@ -69,8 +69,8 @@ public class MelmefenManager : MonoBehaviour {
 			
 				List<Texture2D> textureList = new List<Texture2D>();
 
-				// Names that match no texture are skipped, so m_images can end up shorter than
-				// m_imagesNames and the caption arrays.
+				// A name that matches no texture keeps its place with a blank texture, so m_images
+				// stays as long as m_imagesNames and the caption arrays.
 				foreach ( string name in notice.m_imagesNames ) {
 
 					Texture2D image = Resources.Load( imagesPath + "/" +  noticeName + "/" + name ) as Texture2D;
@@ -79,6 +79,8 @@ public class MelmefenManager : MonoBehaviour {
 					
 						textureList.Add (image);
 				
+					} else {
+						textureList.Add (new Texture2D (1, 1));
 					}
 				
 				}

@@ -156,6 +156,15 @@ namespace UnityEngine {
 	public class Texture2D : Object {
 		public int width;
 		public int height;
+
+		public Texture2D () {
+		}
+
+		// Une texture neuve, vide, de cette taille.
+		public Texture2D ( int width, int height ) {
+			this.width = width;
+			this.height = height;
+		}
 	}
 
 	public class TextAsset : Object {

@@ -57,7 +57,7 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void AssignNoticeData_SkipsUnmatchedPicturesAndKeepsADepictionSet () {
+	public void AssignNoticeData_KeepsACellForAnUnmatchedPictureAndADepictionSet () {
 		MelmefenManager manager = new GameObject( "manager" ).AddComponent<MelmefenManager>();
 		manager.XMLPath = "tests";
 		Write( "wagonnet", "<fiche><images>" + Image( "wagonnet_01" ) + Image( "missing" ) + "</images></fiche>" );
@@ -66,8 +66,8 @@ public class RuleTests {
 		Texture2D own = new Texture2D();
 		notice.m_depictImg = own;
 		manager.assignNoticeData( notice.transform, notice );
-		Assert.Equal( new[] { "wagonnet_01" }, notice.m_images.Select( i => i.name ) );
-		Assert.Equal( new[] { 800, 400 }, new[] { notice.m_images[0].width, notice.m_images[0].height } );
+		Assert.Equal( new[] { "wagonnet_01", "" }, notice.m_images.Select( i => i.name ) );
+		Assert.Equal( new[] { 800, 400, 1, 1 }, new[] { notice.m_images[0].width, notice.m_images[0].height, notice.m_images[1].width, notice.m_images[1].height } );
 		Assert.Same( own, notice.m_depictImg );
 		Assert.Equal( "wagonnet_hover", notice.m_depictImgHover.name );
 	}
