@@ -26,7 +26,7 @@ public class NoticeXML : MonoBehaviour
 			return;
 		
 		// Any failure, such as a missing resource (data is then null), malformed XML or a missing
-		// image attribute, is swallowed and leaves the notice partly filled.
+		// image attribute, is logged as an error and leaves the notice partly filled.
 		try
 		{
 			//Charge le Fichier et recupere toutes les donnees necessaire.
@@ -277,8 +277,9 @@ public class NoticeXML : MonoBehaviour
 						}
 			}
 		}
-		catch(System.Exception)
+		catch(System.Exception e)
 		{
+			Debug.LogError("NoticeXML.loadFile(" + filename + ") : " + e.Message);
 		}
 	}
 	

@@ -1,5 +1,5 @@
 // Stand-in for Unity (UnityEngine): the engine's own state, which the host sets and the scripts read
-// (time, screen, input, quality, fog, collisions), and the scene and coroutines it runs.
+// (time, screen, input, quality, fog, collisions), its console, and the scene and coroutines it runs.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -25,6 +25,13 @@ namespace UnityEngine {
 					coroutines.Remove( routine );
 				}
 			}
+		}
+	}
+
+	// La console de Unity : ici la sortie d'erreur du programme.
+	public static class Debug {
+		public static void LogError ( object message ) {
+			System.Console.Error.WriteLine( message );
 		}
 	}
 
