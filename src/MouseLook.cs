@@ -26,7 +26,7 @@ public class MouseLook : MonoBehaviour {
 		
 		// Looking around needs the right button, or left button with LeftApple held; doing it
 		// closes an open sheet back to its side tab.
-		if ( Input.GetMouseButton (1) || ( Input.GetMouseButton(0) && Input.GetKey(KeyCode.LeftApple) ) ) {
+		if ( Input.GetMouseButton ((int)MouseButton.RightButton) || ( Input.GetMouseButton((int)MouseButton.LeftButton) && Input.GetKey(KeyCode.LeftApple) ) ) {
 			
 			if ( m_braredorGUI.m_noticeOpen ) {
 				m_braredorGUI.m_noticeOpen = false;
