@@ -598,9 +598,9 @@ public class BraredorGUI : MonoBehaviour {
 							m_imageOnFocus = m_currentImages[i];
 							// Captions are indexed like the images, so every caption array must be
 							// at least as long as m_images.
-							m_creditOnFocus = ( string ) m_currentCredits[i];
-							m_lieu_OnFocus = ( string ) m_currentLieux[i];
-							m_legendeOnfocus = ( string ) m_currentLegendes[i];
+							m_creditOnFocus = m_currentCredits[i];
+							m_lieu_OnFocus = m_currentLieux[i];
+							m_legendeOnfocus = m_currentLegendes[i];
 						}
 
 						GUI.EndGroup();

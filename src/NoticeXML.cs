@@ -230,30 +230,30 @@ public class NoticeXML : MonoBehaviour
 								foreach(XmlNode subSubNode in childNodeList)
 								{
 									//recherche chaque donnees image un a un
-									t_imagesNames.Add ((string) subSubNode.Attributes["nom_image"].Value);
+									t_imagesNames.Add (subSubNode.Attributes["nom_image"].Value);
 									// Arrays are rebuilt after each image so they stay the same
 									// length, index i describing the same image in all of them.
 									notice.m_imagesNames = t_imagesNames.ToArray();
 									
-									t_credits_fr.Add ((string) subSubNode.Attributes["credits_fr"].Value);
+									t_credits_fr.Add (subSubNode.Attributes["credits_fr"].Value);
 									notice.m_credits_fr  = t_credits_fr.ToArray();
 									
-									t_credits_de.Add ((string) subSubNode.Attributes["credits_de"].Value);
+									t_credits_de.Add (subSubNode.Attributes["credits_de"].Value);
 									notice.m_credits_de  = t_credits_de.ToArray();
 									
-									t_credits_en.Add ((string) subSubNode.Attributes["credits_en"].Value);
+									t_credits_en.Add (subSubNode.Attributes["credits_en"].Value);
 									notice.m_credits_en  = t_credits_en.ToArray();
 									
-									t_lieu.Add ((string) subSubNode.Attributes["lieu"].Value);
+									t_lieu.Add (subSubNode.Attributes["lieu"].Value);
 									notice.m_lieu   = t_lieu.ToArray();
 									
-									t_legende_fr.Add ((string) subSubNode.Attributes["legende_fr"].Value);
+									t_legende_fr.Add (subSubNode.Attributes["legende_fr"].Value);
 									notice.m_legende_fr  = t_legende_fr.ToArray();
 									
-									t_legende_de.Add ((string) subSubNode.Attributes["legende_de"].Value);
+									t_legende_de.Add (subSubNode.Attributes["legende_de"].Value);
 									notice.m_legende_de  = t_legende_de.ToArray();
 									
-									t_legende_en.Add ((string) subSubNode.Attributes["legende_en"].Value);
+									t_legende_en.Add (subSubNode.Attributes["legende_en"].Value);
 									notice.m_legende_en  = t_legende_en.ToArray();
 								}
 							}
